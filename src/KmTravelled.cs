@@ -9,6 +9,7 @@ public partial class KmTravelled : MonoBehaviour
 {
     WheelCollider anyWheelCollider;
     bool isGrounded;
+    Vector3 lastPosition;
 
     private Scene m_Scene;
     const float defaultTimeInterval = 5f;
@@ -17,6 +18,7 @@ public partial class KmTravelled : MonoBehaviour
     void Start()
     {
         m_Scene = SceneManager.GetActiveScene();
+        lastPosition = this.transform.position;
 
         // In the garage no wheel is looked up and no save loop runs; Update returns early for the
         // same reason.
