@@ -298,7 +298,7 @@ public class Gameplay
 
     /// <summary>
     /// Runs one command, then a frame; wait and drive run their own frames. An unknown command or
-    /// name is reported, and the run goes on.
+    /// name, or what a script throws, is reported, and the run goes on.
     /// </summary>
     public void Run(string command)
     {
@@ -352,8 +352,9 @@ public class Gameplay
                     return;
             }
         }
-        catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is KeyNotFoundException)
+        catch (Exception e)
         {
+            // As the engine logs an exception thrown by a script and goes on.
             Console.WriteLine("can't run \"" + command + "\": " + e.Message);
             return;
         }
