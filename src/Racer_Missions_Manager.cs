@@ -256,6 +256,7 @@ public class Racer_Missions_Manager : MonoBehaviour
         RCC_SceneManager.Instance.activePlayerVehicle.SetCanControl(true);
         RCC.SetControl(aiRacer[activeAIRacerID], true);
         quitMission.gameObject.SetActive(true);
+        quitMission.onClick.RemoveAllListeners();
         quitMission.onClick.AddListener(() => { QuitMission(); });
     }
     public void ShowFinishMissionUI(int missionID)
@@ -283,6 +284,7 @@ public class Racer_Missions_Manager : MonoBehaviour
         FinishMissionContainerFail.SetActive(true);
         StartMissionContainer.SetActive(false);
         racerCanvas.GetComponent<Canvas>().enabled = true;
+        closeButton.onClick.RemoveAllListeners();
         closeButton.onClick.AddListener(() => { MissionFailed(); });
         AudioListener.pause = true;
         Time.timeScale = 0f;

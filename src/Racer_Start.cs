@@ -96,6 +96,7 @@ public class Racer_Start : MonoBehaviour
                 // shows as an empty string.
                 Racer_Missions_Manager.Instance.moneyRewardText.text = Racer_Missions_Manager.Instance.missionReward[missionId].ToString("###,###,###,###");
 
+                Racer_Missions_Manager.Instance.startMissionButton.onClick.RemoveAllListeners();
                 Racer_Missions_Manager.Instance.startMissionButton.onClick.AddListener(() =>
 
                 {

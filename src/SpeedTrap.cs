@@ -23,9 +23,10 @@ public class SpeedTrap : MonoBehaviour
 	void Start()// Populate canvas UI
 	{
 
-		// Only traps still at state 0 set up their texts and camera. Update makes the same check,
-		// so myCamera is read only for those traps.
-		if(SaveManager.Instance.state.speedTrapChallenge[SpeedTrapId] == 0 )/// if the level is not completed than activate the challenge
+		// Only traps still at state 0 set up their texts and camera; a trap past the saved array,
+		// before the manager's Start resizes it, is new and so at 0 too. Update makes the same
+		// check, so myCamera is read only for those traps.
+		if(SpeedTrapId >= SaveManager.Instance.state.speedTrapChallenge.Length || SaveManager.Instance.state.speedTrapChallenge[SpeedTrapId] == 0 )/// if the level is not completed than activate the challenge
 		{
 	
 

@@ -283,11 +283,6 @@ public class SpeedTrapManager : MonoBehaviour
 				VideoUnavailableUIWindow.Instance.ShowWindow ();//show the PopUp
 
 			}
-
-			if(SaveManager.Instance.state.speedTrapsCompletedTotal >= speedTraps.Length)
-			{
-				AchievementDisplayGamePlay.Instance.ShowAchievementSpeedTrapsAll();
-			}
 		}
 
 	}
@@ -315,6 +310,11 @@ public class SpeedTrapManager : MonoBehaviour
 			FloatingTextManager.Instance.ShowMoneyFloatingText (activeSpeedTrapReward);
 			//now use the regular close pause menu script to close this
 			PauseMenu.Instance.UnpauseGame ();
+
+			if(SaveManager.Instance.state.speedTrapsCompletedTotal >= speedTraps.Length)
+			{
+				AchievementDisplayGamePlay.Instance.ShowAchievementSpeedTrapsAll();
+			}
 
 
 

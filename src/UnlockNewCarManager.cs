@@ -39,17 +39,21 @@ public class UnlockNewCarManager : MonoBehaviour {
     public void UpdateCarToUnlock()
     {
         // Starts from the saved index and moves past any already owned cars, saving each step so
-        // later calls resume there.
+        // later calls resume there. Once every car is owned, the button is turned off and the panel
+        // is left as it was.
         currCarToUnlock = SaveManager.Instance.state.currentCarToUnlockWithKm;
 
         Debug.Log ("00000    currCarToUnlock = " + currCarToUnlock);
 
-        // If every remaining car is owned, the index runs past the end of garageCarID and throws;
         // garageCarID, carSprites and carCostKm must line up by index.
-        while (SaveManager.Instance.IsCarOwned (garageCarID [currCarToUnlock])) {
+        while (currCarToUnlock < garageCarID.Length && SaveManager.Instance.IsCarOwned (garageCarID [currCarToUnlock])) {
             currCarToUnlock++;
             Debug.Log ("11111    currCarToUnlock = " + currCarToUnlock);
             SaveManager.Instance.NextCarToUnlockWithKm (currCarToUnlock);
+        }
+        if (currCarToUnlock >= garageCarID.Length) {
+            carButton.interactable = false;
+            return;
         }
 
         carImage.sprite = carSprites [currCarToUnlock];

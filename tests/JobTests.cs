@@ -285,6 +285,7 @@ public class JobTests : SceneTest
         Assert.False(Shown("RacerCanvas"));
         Run("enter RacerStart2", "click StartMissionButton");
         Assert.True(Active("RacerMission2"));
+        Assert.False(Active("FinishLine1"));
     }
 
     [Fact]

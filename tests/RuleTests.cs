@@ -66,6 +66,12 @@ public class RuleTests : SceneTest
         Assert.Equal("Car41", game.Find<Image>("UnlockCarImage").sprite.name);
         Assert.Equal("0.00/50.00 KM", Text("UnlockDistanceText"));
         Assert.Equal(2, State.currentCarToUnlockWithKm);
+        State.distanceTravelled = 50000;
+        Run("click ResumeButton", "click PauseButton", "click ResumeButton");
+        State.carsOwned.Add(41);
+        Run("click PauseButton");
+        Assert.True(Active("PauseScreen"));
+        Assert.False(game.Find<Button>("UnlockCarButton").interactable);
     }
 
     [Fact]
