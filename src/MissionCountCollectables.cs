@@ -41,7 +41,7 @@ public class MissionCountCollectables : MonoBehaviour
 
 		// The goal shown is one less than TotalWaypoints: with 10 waypoints and nextWP 4 it reads
 		// 3 / 9.
-		checkpointsGUIText.text = checkpointsCompleted + " / " + (checkpointsTotal - 1) + string.Empty;
+		checkpointsGUIText.text = checkpointsCompleted + " / " + (checkpointsTotal - 1);
 	}
 
 }

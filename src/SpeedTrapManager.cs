@@ -221,7 +221,7 @@ public class SpeedTrapManager : MonoBehaviour
 		}
 
 		// F0 on an int gives plain digits without separators, so 1500 shows as "1500".
-		RewardMoneyText.text = string.Empty + challengeReward.ToString ("F0");//report reward cash
+		RewardMoneyText.text = challengeReward.ToString ("F0");//report reward cash
 
 		speedTrapCanvas.GetComponent<Canvas> ().enabled = true;//show GET REWARD
 

@@ -216,7 +216,7 @@ public class UIDashboardInputs : MonoBehaviour {
         if (fuelSlider) {
             // Fill is tank over capacity, so 30 of 60 litres gives 0.5; a zero capacity gives a
             // division by zero instead of a fraction.
-            fuelSlider.value = (((RCC_SceneManager.Instance.activePlayerVehicle.fuelTank) / (RCC_SceneManager.Instance.activePlayerVehicle.fuelTankCapacity))) / 1;
+            fuelSlider.value = RCC_SceneManager.Instance.activePlayerVehicle.fuelTank / RCC_SceneManager.Instance.activePlayerVehicle.fuelTankCapacity;
         }
     }
 
@@ -233,11 +233,11 @@ public class UIDashboardInputs : MonoBehaviour {
                 // so 100 km/h shows as 62.
                 if (RCCSettings.units == RCC_Settings.Units.KMH) {
 
-                    SpeedLabel.text = KMH.ToString ("0") + string.Empty;
+                    SpeedLabel.text = KMH.ToString ("0");
 
                     KMHLabel.text = "KMH";
                 } else {
-                    SpeedLabel.text = (KMH * 0.62f).ToString ("0") + string.Empty;
+                    SpeedLabel.text = (KMH * 0.62f).ToString ("0");
 
                     KMHLabel.text = "MPH";
                 }
@@ -343,14 +343,14 @@ public class UIDashboardInputs : MonoBehaviour {
         // Amounts up to 50 use plain ToString; above that the custom format adds group separators,
         // as in 1,250.
         if (SaveManager.Instance.state.gold > 50)
-            totalGoldTextUI.text = SaveManager.Instance.state.gold.ToString ("###,###,###,###") + string.Empty;
+            totalGoldTextUI.text = SaveManager.Instance.state.gold.ToString ("###,###,###,###");
         else
-            totalGoldTextUI.text = SaveManager.Instance.state.gold.ToString () + string.Empty;
+            totalGoldTextUI.text = SaveManager.Instance.state.gold.ToString ();
 
         if (SaveManager.Instance.state.money > 50)
-            totalMoneyTextUI.text = SaveManager.Instance.state.money.ToString ("###,###,###,###") + string.Empty;
+            totalMoneyTextUI.text = SaveManager.Instance.state.money.ToString ("###,###,###,###");
         else
-            totalMoneyTextUI.text = SaveManager.Instance.state.money.ToString () + string.Empty;
+            totalMoneyTextUI.text = SaveManager.Instance.state.money.ToString ();
     }
 
 

@@ -63,12 +63,12 @@ public class UnlockNewCarManager : MonoBehaviour {
 
             // distanceTravelled is in metres; dividing by 1000 gives km, so 2500 m against a 5 km
             // cost shows 2.50/5.00 KM and the slider 0.5.
-            distanceT.text = ((SaveManager.Instance.state.distanceTravelled / 1000f).ToString ("f2")) + "/" + ((carCostKm [currCarToUnlock]).ToString ("f2")) + " KM";
+            distanceT.text = (SaveManager.Instance.state.distanceTravelled / 1000f).ToString ("f2") + "/" + carCostKm [currCarToUnlock].ToString ("f2") + " KM";
 
-            kmSlider.value = ((SaveManager.Instance.state.distanceTravelled / 1000f)) / (carCostKm [currCarToUnlock]);
+            kmSlider.value = SaveManager.Instance.state.distanceTravelled / 1000f / carCostKm [currCarToUnlock];
             // Once the distance reaches the cost, the button is enabled and the progress text is
             // replaced by the prompt.
-            if ((SaveManager.Instance.state.distanceTravelled / 1000f) >= (carCostKm [currCarToUnlock])) {
+            if (SaveManager.Instance.state.distanceTravelled / 1000f >= carCostKm [currCarToUnlock]) {
                 carButton.interactable = true;
                 distanceT.text = "Go to Garage to unlock!";
                 distanceT.color = Color.yellow;
@@ -82,10 +82,10 @@ public class UnlockNewCarManager : MonoBehaviour {
 
             // Miles use the same 0.62 factor as the speed label on both sides, so the slider ratio
             // and the unlock test match the km branch.
-            distanceT.text = ((SaveManager.Instance.state.distanceTravelled / 1000f * 0.62f).ToString ("f2")) + "/" + ((carCostKm [currCarToUnlock] * 0.62f).ToString ("f2")) + " mi";
+            distanceT.text = (SaveManager.Instance.state.distanceTravelled / 1000f * 0.62f).ToString ("f2") + "/" + (carCostKm [currCarToUnlock] * 0.62f).ToString ("f2") + " mi";
 
-            kmSlider.value = ((SaveManager.Instance.state.distanceTravelled / 1000f * 0.62f)) / (carCostKm [currCarToUnlock] * 0.62f);
-            if ((SaveManager.Instance.state.distanceTravelled / 1000f * 0.62f) >= (carCostKm [currCarToUnlock] * 0.62f)) {
+            kmSlider.value = SaveManager.Instance.state.distanceTravelled / 1000f * 0.62f / (carCostKm [currCarToUnlock] * 0.62f);
+            if (SaveManager.Instance.state.distanceTravelled / 1000f * 0.62f >= carCostKm [currCarToUnlock] * 0.62f) {
                 carButton.interactable = true;
                 distanceT.text = "Go to Garage to unlock!";
                 distanceT.color = Color.yellow;
