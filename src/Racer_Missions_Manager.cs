@@ -153,10 +153,10 @@ public class Racer_Missions_Manager : MonoBehaviour
     /// Cars are placed and frozen, and the AI gets its route while still inactive, before the
     /// cinematic and countdown button appear.
     /// </summary>
-    public void StartMission(int missionID, int AICAr)
+    public void StartMission(int missionID, int AIRacerID)
     {
         activeMissionID = missionID;
-        activeAIRacerID = AICAr;
+        activeAIRacerID = AIRacerID;
         StartMissionContainer.SetActive(false);
 
         //set missions
