@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 
-public partial class KmTravelled : MonoBehaviour
+public class KmTravelled : MonoBehaviour
 {
     WheelCollider anyWheelCollider;
     bool isGrounded;

@@ -2,7 +2,7 @@ using System.Collections;
 using UnityEngine;
 using UnityEngine.UI;
 
-public partial class MoveUITextOnScreen : MonoBehaviour
+public class MoveUITextOnScreen : MonoBehaviour
 {
   
     public GameObject TextToMove;
